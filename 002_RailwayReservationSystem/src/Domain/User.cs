@@ -1,0 +1,15 @@
+namespace RailwayReservationSystem.Domain
+{
+    public class User
+    {
+        public User()
+        {
+            // Starts empty so the Ticket constructor can add to it without a null check.
+            this.UserBookings = new Iesi.Collections.Generic.HashedSet<Ticket>();
+        }
+
+        virtual public long UserId { get; set; }
+        virtual public string UserLogin { get; set; }
+        virtual public Iesi.Collections.Generic.ISet<Ticket> UserBookings { get; set; }
+    }
+}

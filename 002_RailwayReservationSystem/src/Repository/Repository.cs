@@ -1,0 +1,64 @@
+using NHibernate;
+using System;
+
+namespace RailwayReservationSystem.Repository
+{
+    public interface IRepository<T> 
+    {
+		void addItem(T item);
+		void removeItem(T item);
+		void updateItem(T item);
+		void getItemById(long item_id);
+		int getItemCount(); 
+    }
+     
+    // DB implementation.
+    public class DBRepository<T> :IRepository<T>
+	{
+		public DBRepository()
+		{
+		}
+
+		void IRepository<T>.addItem(T item) 
+		{
+            using (ISession session = NHibernateHelper.Create().Session)
+            {
+                using (ITransaction t = session.BeginTransaction())
+                {
+                    session.Save(item);
+                    t.Commit();
+                }
+            }
+		}
+		
+        void IRepository<T>.removeItem(T item)
+		{
+            throw new NotSupportedException();
+		}
+
+		void IRepository<T>.updateItem(T item)
+		{
+            throw new NotSupportedException();
+		}
+		
+        void IRepository<T>.getItemById(long item_id)
+		{
+            throw new NotSupportedException();
+		}
+
+		int IRepository<T>.getItemCount() 
+        {
+            int count = 0;
+            // The type name is used as the table name, so this only works when the mapped table is
+            // named after the class.
+            string class_name = typeof(T).Name;
+            using (ISession session = NHibernateHelper.Create().Session)
+            {
+                // COUNT(*) may come back as a wider integer type than int depending on the
+                // database driver.
+                count = session.CreateSQLQuery("SELECT COUNT(*) FROM " + class_name).UniqueResult<int>();
+            }
+            return count;
+		}
+	}
+}
