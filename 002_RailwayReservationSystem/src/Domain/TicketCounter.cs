@@ -21,8 +21,8 @@ namespace RailwayReservationSystem.Domain
             // reflected here.
             this.CompositeId.trainKey = train.TrainId;
             this.CompositeId.userKey = user.UserId;
-            Iesi.Collections.Generic.ISet<Ticket> u_ticket_list = user.UserBookings;
-            Iesi.Collections.Generic.ISet<Ticket> t_ticket_list = train.TrainBookings;
+            System.Collections.Generic.ISet<Ticket> u_ticket_list = user.UserBookings;
+            System.Collections.Generic.ISet<Ticket> t_ticket_list = train.TrainBookings;
             // Registers the ticket on both sides so user and train collections match the ticket's
             // references.
             u_ticket_list.Add(this);
