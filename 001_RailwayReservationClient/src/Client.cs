@@ -41,9 +41,7 @@ namespace RailwayReservationClient
             Console.WriteLine();
             Console.WriteLine("=============TRAIN=================");
             Console.WriteLine("");
-            // No separator before "Train Number", so the name and label run together in the
-            // output.
-            Console.WriteLine("Train Name - " + train.TrainName + "Train Number - " + train.TrainNo);
+            Console.WriteLine("Train Name - " + train.TrainName + " Train Number - " + train.TrainNo);
             Console.WriteLine("");
             // Unlike the user listing, this prints no closing rule after the bookings.
             foreach (Ticket t in train.TrainBookings)

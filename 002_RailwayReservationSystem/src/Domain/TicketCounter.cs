@@ -60,9 +60,10 @@ namespace RailwayReservationSystem.Domain
                 using (ITransaction t = session.BeginTransaction())
                 {
                     // User and train are saved first so their generated ids exist before the
-                    // ticket references them.
-                    session.Save(user);
-                    session.Save(train);
+                    // ticket references them; ones saved by an earlier booking are updated, not
+                    // inserted again.
+                    session.SaveOrUpdate(user);
+                    session.SaveOrUpdate(train);
                     // Creating the ticket increments the counter even if the commit later fails.
                     Ticket t_pnr = new Ticket(user, train, passengers);
                     session.Save(t_pnr);
