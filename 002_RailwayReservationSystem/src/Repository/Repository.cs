@@ -8,7 +8,7 @@ namespace RailwayReservationSystem.Repository
 		void addItem(T item);
 		void removeItem(T item);
 		void updateItem(T item);
-		void getItemById(long item_id);
+		T getItemById(long item_id);
 		int getItemCount(); 
     }
      
@@ -33,17 +33,34 @@ namespace RailwayReservationSystem.Repository
 		
         void IRepository<T>.removeItem(T item)
 		{
-            throw new NotSupportedException();
+            using (ISession session = NHibernateHelper.Create().Session)
+            {
+                using (ITransaction t = session.BeginTransaction())
+                {
+                    session.Delete(item);
+                    t.Commit();
+                }
+            }
 		}
 
 		void IRepository<T>.updateItem(T item)
 		{
-            throw new NotSupportedException();
+            using (ISession session = NHibernateHelper.Create().Session)
+            {
+                using (ITransaction t = session.BeginTransaction())
+                {
+                    session.Update(item);
+                    t.Commit();
+                }
+            }
 		}
 		
-        void IRepository<T>.getItemById(long item_id)
+        T IRepository<T>.getItemById(long item_id)
 		{
-            throw new NotSupportedException();
+            using (ISession session = NHibernateHelper.Create().Session)
+            {
+                return session.Get<T>(item_id);
+            }
 		}
 
 		int IRepository<T>.getItemCount() 
@@ -54,9 +71,8 @@ namespace RailwayReservationSystem.Repository
             string class_name = typeof(T).Name;
             using (ISession session = NHibernateHelper.Create().Session)
             {
-                // COUNT(*) may come back as a wider integer type than int depending on the
-                // database driver.
-                count = session.CreateSQLQuery("SELECT COUNT(*) FROM " + class_name).UniqueResult<int>();
+                // MariaDB hands COUNT(*) back as a long, narrowed to int here.
+                count = (int)session.CreateSQLQuery("SELECT COUNT(*) FROM " + class_name).UniqueResult<long>();
             }
             return count;
 		}
