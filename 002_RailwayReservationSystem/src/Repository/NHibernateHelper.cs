@@ -33,9 +33,9 @@ namespace RailwayReservationSystem.Repository
                 }
                 catch(Exception)
                 {
-                    // On failure Create returns null, so callers dereferencing Session get a
-                    // NullReferenceException, and the next call retries construction.
+                    // On failure the error reaches the caller, and the next call retries construction.
                     nHibHelper = null;
+                    throw;
                 }
             }
             return nHibHelper;
