@@ -21,12 +21,10 @@ namespace RailwayReservationSystem.Domain
             // reflected here.
             this.CompositeId.trainKey = train.TrainId;
             this.CompositeId.userKey = user.UserId;
-            System.Collections.Generic.ISet<Ticket> u_ticket_list = user.UserBookings;
-            System.Collections.Generic.ISet<Ticket> t_ticket_list = train.TrainBookings;
             // Registers the ticket on both sides so user and train collections match the ticket's
             // references.
-            u_ticket_list.Add(this);
-            t_ticket_list.Add(this);
+            user.UserBookings.Add(this);
+            train.TrainBookings.Add(this);
             // The counter is static and in memory, so numbering restarts at 1 on each process
             // start and is shared by every Ticket instance.
             TicketCounter++;
